@@ -1,0 +1,350 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data.SqlTypes;
+using System.Drawing;
+using System.Windows.Forms;
+using AstinusWForms.Modelo;
+
+namespace AstinusWForms
+{
+    public partial class Principal : Form
+    {
+        /// <summary>
+        /// True when the next press of bFichar records an arrival. Only ActualizaDatos sets it,
+        /// from the latest record.
+        /// </summary>
+        private bool proximaEntrada = false;
+        private ClienteHoras horas;
+
+        private System.Windows.Forms.Label lUltimo;
+        private System.Windows.Forms.Label lResultado;
+        private System.Windows.Forms.Timer timer1;
+        private System.Windows.Forms.TabControl TCPrincipal;
+        private System.Windows.Forms.TabPage TPFichar;
+        private System.Windows.Forms.TabPage TPHistorial;
+        private System.Windows.Forms.FlowLayoutPanel FLPHistorial;
+        private System.Windows.Forms.Label LComprobacion;
+        private Telerik.WinControls.UI.RadButton bFichar;
+        private Telerik.WinControls.RoundRectShape roundRectShape1;
+        private Telerik.WinControls.UI.RadButton radButton1;
+        private System.Windows.Forms.TabPage TPOpciones;
+        private Telerik.WinControls.UI.RadButton radButton2;
+        private System.Windows.Forms.PictureBox pictureBox1;
+        private System.ComponentModel.IContainer components = null;
+
+        public Principal()
+        {
+            InitializeComponent();
+            InicializaAplicacion();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        /// <summary>
+        /// Saved credentials that load and pass a test login skip the login dialog. A missing
+        /// config or a failed test shows Login modally.
+        /// </summary>
+        private void InicializaAplicacion()
+        {
+            if (Configuracion.LoadConfig())
+            {
+                //hacemos login test
+                ClienteUsuarios cu = new ClienteUsuarios(Configuracion.Elemento.AServer,Configuracion.Elemento.AUser,Configuracion.Elemento.APassword);
+                if (cu.TestLogin())
+                {
+                    InicializaTodo();
+                }
+                else
+                {
+                    AbrirLogin();
+                }
+            }
+            else
+            {
+                AbrirLogin();
+            }
+        }
+
+        private void AbrirLogin()
+        {
+            Login l =new Login();
+            l.LoginSucceeded += LoginOnLoginSucceeded;
+            l.LoginFailed += LoginOnLoginFailed;
+            l.ShowDialog(this);
+        }
+
+        /// <summary>
+        /// This also handles re-login from radButton1, so InicializaTodo runs again. A new
+        /// ClienteHoras is created and the splash is shown again.
+        /// </summary>
+        private void LoginOnLoginSucceeded(object sender, EventArgs eventArgs)
+        {
+            ((Form) sender).Dispose();
+            InicializaTodo();
+        }
+
+        /// <summary>
+        /// horas must exist before ActualizaDatos. ShowDialog blocks, so the data loads only after
+        /// the splash closes.
+        /// </summary>
+        private void InicializaTodo()
+        {
+            //aplicar titulo
+            Text = "LORMEVEX Control Horario - "+Estaticos.NombreUsuario;
+
+            //cliente horas
+            horas =new ClienteHoras();
+
+            //splash
+            Splash s = new Splash();
+            s.ShowDialog(this);
+
+            //si no tiene permiso esconder la pestaña
+            if (!Estaticos.historial)
+            {
+                TCPrincipal.TabPages.Remove(TPHistorial);
+            }
+            ActualizaDatos();
+            ActualizaBotonFichar();
+        }
+
+        /// <summary>
+        /// Any failed login ends the whole application, including a re-login started from
+        /// radButton1.
+        /// </summary>
+        private void LoginOnLoginFailed(object sender, EventArgs eventArgs)
+        {
+            WindowState = FormWindowState.Minimized;
+            ((Form)sender).Dispose();
+            Application.Exit();
+        }
+
+        private void BSalir_Click(object sender, EventArgs e)
+        {
+            Application.Exit();
+        }
+
+        /// <summary>
+        /// The order matters. CompruebaRegistros fills horas.horas, then Ultima loads the latest
+        /// record into horas.hora, which bFichar_Click later edits.
+        /// </summary>
+        private void  ActualizaDatos()
+        {
+            CompruebaRegistros();
+            horas.Ultima();
+
+            //comprobamos si es vacío
+            if (horas.hora.id == null)
+            {
+                lUltimo.Text = "Sin registros";
+                lUltimo.ForeColor = Color.Blue;
+            }
+            else
+            {
+                //comprobamos si es in o out
+                if (horas.hora.salida == null)
+                {
+                    lUltimo.Text = "Entrada " + horas.hora.entrada.ToShortDateString() +
+                                   " a las " + horas.hora.entrada.ToShortTimeString();
+                    lUltimo.ForeColor = Color.Green;
+                }
+                else
+                {
+                    lUltimo.Text = "Salida " + ((DateTime) horas.hora.salida).ToShortDateString() +
+                                   " a las " + ((DateTime)horas.hora.salida).ToShortTimeString();
+                    lUltimo.ForeColor = Color.Red;
+                }
+            }
+
+            // A null id means there are no records, so the next step is an arrival. An open
+            // record, with id set and salida null, means the next step is a departure.
+            if (horas.hora.salida == null && horas.hora.id != null)
+            {
+                //proxima será salida;
+                proximaEntrada = false;
+            }
+            else
+            {
+                //proxima será entrada
+                proximaEntrada = true;
+            }
+        }
+
+        private void ActualizaBotonFichar()
+        {
+            lResultado.Visible = false;
+            if (proximaEntrada)
+            {
+                bFichar.Text = "Registrar Entrada";
+            }
+            else
+            {
+                bFichar.Text = "Registrar Salida";
+            }
+            bFichar.Enabled = true;
+            bFichar.Visible = true;
+        }
+
+        /// <summary>
+        /// On failure proximaEntrada is unchanged, so pressing again retries. An arrival builds a
+        /// new Hora and a departure re-stamps salida with the current time.
+        /// </summary>
+        private void bFichar_Click(object sender, EventArgs e)
+        {
+            if (proximaEntrada)
+            {
+                horas.hora = new Hora() {user_id = Estaticos.userID, entrada = DateTime.Now};
+                if (horas.Nuevo())
+                {
+                    bFichar.Enabled = false;
+                    bFichar.Text = "Registrado";
+                    bFichar.Visible = false;
+                    lResultado.Visible = true;
+                    ActualizaDatos();
+                    timer1.Enabled = true;
+                }
+                else
+                {
+                    bFichar.Text = "Error de conexión Reintentar";
+                }
+
+            }
+            else
+            {
+                // Closes the open record loaded by Ultima in ActualizaDatos. Nuevo sends that same
+                // object with salida filled in.
+                horas.hora.salida = DateTime.Now;
+                if (horas.Nuevo())
+                {
+                    bFichar.Enabled = false;
+                    bFichar.Text = "Registrado";
+                    bFichar.Visible = false;
+                    lResultado.Visible = true;
+                    ActualizaDatos();
+                    timer1.Enabled = true;
+                }
+                else
+                {
+                    bFichar.Text = "Error de conexión Reintentar";
+                }
+            }
+        }
+
+        /// <summary>
+        /// One-shot: the timer disables itself, then the button comes back with text for the next
+        /// step.
+        /// </summary>
+        private void timer1_Tick(object sender, EventArgs e)
+        {
+            timer1.Enabled = false;
+            ActualizaBotonFichar();
+        }
+
+        private void TCPrincipal_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            //a pulso
+            switch (TCPrincipal.SelectedTab.Name)
+            {
+                case "TPFichar":
+                    CompruebaRegistros();
+                    break;
+                case "TPHistorial":
+                    CargaHistorial();
+                    break;
+            }
+        }
+
+        private void CargaHistorial()
+        {
+            // The cast assumes FLPHistorial holds only Registro controls; any other control throws
+            // here. Handlers are detached before Clear so removed rows no longer call back.
+            foreach (AstinusWForms.Control.Registro c in FLPHistorial.Controls)
+            {
+                c.Editado -= ManejaRegistroEditado;
+            }
+            FLPHistorial.Controls.Clear();
+
+            int i = 0;
+            horas.Lista();
+            foreach (Hora hora in horas.horas)
+            {
+                AstinusWForms.Control.Registro c = new Control.Registro();
+                c.Editado += ManejaRegistroEditado;
+                c.id = hora.id;
+                c.user_id = hora.user_id;
+                c.Entrada = hora.entrada;
+                c.Salida = hora.salida;
+                // Even rows, counting from 0, get a white background. Odd rows keep the default.
+                if (i%2 == 0)
+                {
+                    c.BackColor = Color.White;
+                }
+                c.Dock = DockStyle.Top;
+                FLPHistorial.Controls.Add(c);
+                i++;
+            }
+        }
+
+        private void ManejaRegistroEditado(object sender, EventArgs e)
+        {
+            // Any edit rebuilds the whole list from the server, including the row that raised the
+            // event.
+            CargaHistorial();
+        }
+
+        private void  CompruebaRegistros()
+        {
+            horas.Lista();
+            LComprobacion.ForeColor = Color.Black;
+            LComprobacion.Text = "Registros correctos";
+
+            // The scan stops at the first offending record in list order, so only one problem is
+            // reported. Open records are skipped. For example, 08:00 to 17:30 is 9.5 h (orange),
+            // exactly 8 h is not flagged, and 08:00 to 07:00 is −1 h (red).
+            foreach (Hora h in horas.horas)
+            {
+                //comprobamos intervalos negativos
+                if (h.salida != null)
+                {
+                    if (((TimeSpan?)(h.salida-h.entrada)).Value.TotalHours < 0)
+                    {
+                        LComprobacion.ForeColor = Color.Red;
+                        LComprobacion.Text = "ERROR, Intervalo(s) negativos";
+                        return;
+                    }
+
+                    if (((TimeSpan?)(h.salida - h.entrada)).Value.TotalHours > 8)
+                    {
+                        LComprobacion.ForeColor = Color.Orange;
+                        LComprobacion.Text = "ALERTA, Intervalo(s) superiores a 8 horas";
+                        return;
+                    }
+                }
+            }
+        }
+
+        private void radButton2_Click(object sender, EventArgs e)
+        {
+            // true opens the about mode: no timer, version shown and a close button.
+            Splash s =new Splash(true);
+            s.ShowDialog(this);
+
+        }
+
+        private void radButton1_Click(object sender, EventArgs e)
+        {
+            Login l = new Login();
+            l.LoginSucceeded += LoginOnLoginSucceeded;
+            l.LoginFailed += LoginOnLoginFailed;
+            l.ShowDialog(this);
+        }
+    }
+}
