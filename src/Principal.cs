@@ -346,5 +346,158 @@ namespace AstinusWForms
             l.LoginFailed += LoginOnLoginFailed;
             l.ShowDialog(this);
         }
+
+        private Telerik.WinControls.UI.RadButton BSalir;
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.TCPrincipal = new System.Windows.Forms.TabControl();
+            this.TPFichar = new System.Windows.Forms.TabPage();
+            this.pictureBox1 = new System.Windows.Forms.PictureBox();
+            this.lUltimo = new System.Windows.Forms.Label();
+            this.bFichar = new Telerik.WinControls.UI.RadButton();
+            this.roundRectShape1 = new Telerik.WinControls.RoundRectShape(this.components);
+            this.lResultado = new System.Windows.Forms.Label();
+            this.LComprobacion = new System.Windows.Forms.Label();
+            this.TPHistorial = new System.Windows.Forms.TabPage();
+            this.FLPHistorial = new System.Windows.Forms.FlowLayoutPanel();
+            this.TPOpciones = new System.Windows.Forms.TabPage();
+            this.radButton1 = new Telerik.WinControls.UI.RadButton();
+            this.radButton2 = new Telerik.WinControls.UI.RadButton();
+            this.BSalir = new Telerik.WinControls.UI.RadButton();
+            this.timer1 = new System.Windows.Forms.Timer(this.components);
+            ((System.ComponentModel.ISupportInitialize)(this.bFichar)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.radButton1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.radButton2)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.BSalir)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // TCPrincipal
+            // 
+            this.TCPrincipal.Controls.Add(this.TPFichar);
+            this.TCPrincipal.Controls.Add(this.TPHistorial);
+            this.TCPrincipal.Controls.Add(this.TPOpciones);
+            this.TCPrincipal.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.TCPrincipal.Name = "TCPrincipal";
+            this.TCPrincipal.SelectedIndexChanged += new System.EventHandler(this.TCPrincipal_SelectedIndexChanged);
+            // 
+            // TPFichar
+            // 
+            this.TPFichar.Controls.Add(this.pictureBox1);
+            this.TPFichar.Controls.Add(this.lUltimo);
+            this.TPFichar.Controls.Add(this.bFichar);
+            this.TPFichar.Controls.Add(this.lResultado);
+            this.TPFichar.Controls.Add(this.LComprobacion);
+            this.TPFichar.Name = "TPFichar";
+            this.TPFichar.Text = "Fichar";
+            // 
+            // pictureBox1
+            // 
+            this.pictureBox1.Location = new System.Drawing.Point(20, 15);
+            this.pictureBox1.Name = "pictureBox1";
+            this.pictureBox1.Size = new System.Drawing.Size(310, 90);
+            // 
+            // lUltimo
+            // 
+            this.lUltimo.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F);
+            this.lUltimo.Location = new System.Drawing.Point(20, 120);
+            this.lUltimo.Name = "lUltimo";
+            this.lUltimo.Size = new System.Drawing.Size(310, 30);
+            this.lUltimo.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            // 
+            // bFichar
+            // 
+            this.bFichar.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F);
+            this.bFichar.Location = new System.Drawing.Point(75, 165);
+            this.bFichar.Name = "bFichar";
+            this.bFichar.Shape = this.roundRectShape1;
+            this.bFichar.Size = new System.Drawing.Size(200, 60);
+            this.bFichar.Click += new System.EventHandler(this.bFichar_Click);
+            // 
+            // lResultado
+            // 
+            this.lResultado.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F);
+            this.lResultado.ForeColor = System.Drawing.Color.Green;
+            this.lResultado.Location = new System.Drawing.Point(20, 180);
+            this.lResultado.Name = "lResultado";
+            this.lResultado.Size = new System.Drawing.Size(310, 30);
+            this.lResultado.Text = "Registrado correctamente";
+            this.lResultado.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.lResultado.Visible = false;
+            // 
+            // LComprobacion
+            // 
+            this.LComprobacion.Location = new System.Drawing.Point(20, 250);
+            this.LComprobacion.Name = "LComprobacion";
+            this.LComprobacion.Size = new System.Drawing.Size(310, 40);
+            this.LComprobacion.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            // 
+            // TPHistorial
+            // 
+            this.TPHistorial.Controls.Add(this.FLPHistorial);
+            this.TPHistorial.Name = "TPHistorial";
+            this.TPHistorial.Text = "Historial";
+            // 
+            // FLPHistorial
+            // 
+            this.FLPHistorial.AutoScroll = true;
+            this.FLPHistorial.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.FLPHistorial.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
+            this.FLPHistorial.Name = "FLPHistorial";
+            this.FLPHistorial.WrapContents = false;
+            // 
+            // TPOpciones
+            // 
+            this.TPOpciones.Controls.Add(this.radButton1);
+            this.TPOpciones.Controls.Add(this.radButton2);
+            this.TPOpciones.Controls.Add(this.BSalir);
+            this.TPOpciones.Name = "TPOpciones";
+            this.TPOpciones.Text = "Opciones";
+            // 
+            // radButton1
+            // 
+            this.radButton1.Location = new System.Drawing.Point(75, 40);
+            this.radButton1.Name = "radButton1";
+            this.radButton1.Size = new System.Drawing.Size(200, 40);
+            this.radButton1.Text = "Cambiar usuario";
+            this.radButton1.Click += new System.EventHandler(this.radButton1_Click);
+            // 
+            // radButton2
+            // 
+            this.radButton2.Location = new System.Drawing.Point(75, 100);
+            this.radButton2.Name = "radButton2";
+            this.radButton2.Size = new System.Drawing.Size(200, 40);
+            this.radButton2.Text = "Acerca de";
+            this.radButton2.Click += new System.EventHandler(this.radButton2_Click);
+            // 
+            // BSalir
+            // 
+            this.BSalir.Location = new System.Drawing.Point(75, 160);
+            this.BSalir.Name = "BSalir";
+            this.BSalir.Size = new System.Drawing.Size(200, 40);
+            this.BSalir.Text = "Salir";
+            this.BSalir.Click += new System.EventHandler(this.BSalir_Click);
+            // 
+            // timer1
+            // 
+            this.timer1.Interval = 3000;
+            this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
+            // 
+            // Principal
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(360, 340);
+            this.Controls.Add(this.TCPrincipal);
+            this.Name = "Principal";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.Text = "LORMEVEX Control Horario";
+            ((System.ComponentModel.ISupportInitialize)(this.bFichar)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.radButton1)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.radButton2)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.BSalir)).EndInit();
+            this.ResumeLayout(false);
+        }
     }
 }
