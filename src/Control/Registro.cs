@@ -83,7 +83,10 @@ namespace AstinusWForms.Control
 
         private void Registro_MouseLeave(object sender, EventArgs e)
         {
-            this.BorderStyle = BorderStyle.None;
+            // Changing the border recreates the window under Mono, which raises a leave while the
+            // pointer is still inside; only a real leave drops the border.
+            if (!ClientRectangle.Contains(PointToClient(Cursor.Position)))
+                this.BorderStyle = BorderStyle.None;
         }
 
         private void Registro_MouseClick(object sender, MouseEventArgs e)
