@@ -23,8 +23,7 @@ namespace Servidor
         public Servidor(string prefijo)
         {
             listener.Prefixes.Add(prefijo);
-            string carpeta = Path.GetDirectoryName(typeof(Servidor).Assembly.Location);
-            usuarios = JArray.Parse(File.ReadAllText(Path.Combine(carpeta, "usuarios.json")));
+            usuarios = JArray.Parse(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "usuarios.json")));
         }
 
         public static void Main(string[] args)
