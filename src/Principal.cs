@@ -265,10 +265,11 @@ namespace AstinusWForms
         private void CargaHistorial()
         {
             // The cast assumes FLPHistorial holds only Registro controls; any other control throws
-            // here. Handlers are detached before Clear so removed rows no longer call back.
-            foreach (AstinusWForms.Control.Registro c in FLPHistorial.Controls)
+            // here. Handlers are detached and the old rows disposed, so they no longer call back.
+            foreach (AstinusWForms.Control.Registro c in new System.Collections.ArrayList(FLPHistorial.Controls))
             {
                 c.Editado -= ManejaRegistroEditado;
+                c.Dispose();
             }
             FLPHistorial.Controls.Clear();
 
@@ -336,6 +337,7 @@ namespace AstinusWForms
             // true opens the about mode: no timer, version shown and a close button.
             Splash s =new Splash(true);
             s.ShowDialog(this);
+            s.Dispose();
 
         }
 

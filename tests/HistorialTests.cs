@@ -30,6 +30,7 @@ namespace Tests
                     Campo<RadButton>(e, "bGuardar").PerformClick();
                 });
                 Assert.Equal(ocho.AddHours(-2), lista.Controls.Cast<Registro>().Single().Entrada);
+                Assert.True(fila.IsDisposed);
                 ClienteHoras c = new ClienteHoras();
                 c.Lista();
                 Assert.Equal(ocho.AddHours(-2), Assert.Single(c.horas).entrada);

@@ -97,6 +97,7 @@ namespace AstinusWForms.Control
             h.Entrada = entrada;
             h.Salida = salida;
             h.ShowDialog(this);
+            h.Dispose();
 
             // Raised after the dialog closes, whatever the outcome.
             Editado?.Invoke(this, EventArgs.Empty);
