@@ -315,14 +315,14 @@ namespace AstinusWForms
                 //comprobamos intervalos negativos
                 if (h.salida != null)
                 {
-                    if (((TimeSpan?)(h.salida-h.entrada)).Value.TotalHours < 0)
+                    if ((h.salida - h.entrada).Value.TotalHours < 0)
                     {
                         LComprobacion.ForeColor = Color.Red;
                         LComprobacion.Text = "ERROR, Intervalo(s) negativos";
                         return;
                     }
 
-                    if (((TimeSpan?)(h.salida - h.entrada)).Value.TotalHours > 8)
+                    if ((h.salida - h.entrada).Value.TotalHours > 8)
                     {
                         LComprobacion.ForeColor = Color.Orange;
                         LComprobacion.Text = "ALERTA, Intervalo(s) superiores a 8 horas";
